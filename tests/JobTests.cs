@@ -94,14 +94,14 @@ namespace DraraZo.OfflinePayment.Tests
         }
 
         [Fact]
-        public void SchedulerTimesOutOnlyExpiredPendingOrdersInTheWindow()
+        public void SchedulerTimesOutOnlyExpiredPendingOrders()
         {
             var now = DateTime.UtcNow;
-            var expired = AddOrder(now.AddHours(-1), now.AddMinutes(-1));
-            _host.Orders.OrderItems.Add(new OrderItem { Order = expired });
-            var kept = new[] { AddOrder(now, now.AddMinutes(30)), AddOrder(now, null), AddOrder(now, now, PaymentStatus.Paid), AddOrder(now.AddDays(-3), now.AddDays(-3)) };
+            var expired = new[] { AddOrder(now.AddHours(-1), now.AddMinutes(-1)), AddOrder(now.AddDays(-3), now.AddMinutes(-1)) };
+            _host.Orders.OrderItems.Add(new OrderItem { Order = expired[0] });
+            var kept = new[] { AddOrder(now, now.AddMinutes(30)), AddOrder(now, null), AddOrder(now, now, PaymentStatus.Paid) };
             _host.RunTasks();
-            Assert.Equal(OrderStatus.Cancelled, expired.OrderStatus);
+            Assert.All(expired, o => Assert.Equal(OrderStatus.Cancelled, o.OrderStatus));
             Assert.All(kept, o => Assert.Equal(OrderStatus.Pending, o.OrderStatus));
         }
     }

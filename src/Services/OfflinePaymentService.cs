@@ -95,8 +95,8 @@ namespace DraraZo.OfflinePayment.Services
 
         /// <summary>
         /// A single utcNow serves both the query window and the deadline check, so every order is
-        /// judged against one instant. The window runs from two days back to one day ahead: at noon
-        /// it spans noon two days earlier to noon tomorrow.
+        /// judged against one instant. The query has no lower bound on creation, so an order whose
+        /// deadline lies days after it was created is still found; it runs up to one day ahead.
         /// </summary>
         public void ReleasePendingOrders()
         {
@@ -104,7 +104,7 @@ namespace DraraZo.OfflinePayment.Services
             var orderItems = _orderService.GetAllOrderItems(
                 null, 
                 null, 
-                utcNow.Subtract(new TimeSpan(2, 0, 0, 0)), 
+                null, 
                 utcNow.AddDays(1), 
                 OrderStatus.Pending, 
                 PaymentStatus.Pending,
